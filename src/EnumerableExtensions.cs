@@ -90,5 +90,9 @@ namespace Sellaza.Core
             elements.Where(x => x.HasValue)
                 .Select(x => x.ValueOrFailure());
 
+        public static string ToJoinedString<T>(
+            this IEnumerable<T> source,
+            string              separator) =>
+            string.Join(separator, source);
     }
 }

@@ -1,0 +1,10 @@
+namespace Sellaza.Core.CommandLine
+{
+    public enum ArgumentKind
+    {
+        Command,
+        More,
+        Short,
+        Long
+    }
+}
