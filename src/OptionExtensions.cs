@@ -28,7 +28,7 @@ namespace Sellaza.Core
             // null input yields None.
             return (obj) => type.IsInstanceOfType(obj)
                 ? somefactory.Invoke(null, obj.ToSingleItemArray())
-                : nonefactory.Invoke(null, obj.ToSingleItemArray());
+                : nonefactory.Invoke(null, null);
         }
 
         /// <summary>
