@@ -7,7 +7,7 @@ namespace Sellaza.Core;
 public class IpAddressConverter : JsonConverter
 {
     public override bool CanConvert(Type objectType)
-        => objectType == typeof(IPAddress);
+        => typeof(IPAddress).IsAssignableFrom(objectType);
     
     public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
     {
