@@ -1,5 +1,4 @@
 using System;
-using Sellaza.Core;
 using Sellaza.Core.CommandLine;
 
 namespace Sellaza.Core.Example;
