@@ -35,16 +35,16 @@ public static class ArrayExtensions
     }
 
     /// <summary>
-    /// Returns None if the array is null or either index is past its end, so both items come back
+    /// Returns None if the array is null or either index is out of range, so both items come back
     /// together or not at all.
     /// </summary>
     public static Option<(T, T)> GetOptions<T>(this T[] array, int index1, int index2)
-        => array == null || index1 >= array.Length || index2 >= array.Length
+        => array == null || index1 < 0 || index2 < 0 || index1 >= array.Length || index2 >= array.Length
             ? Option.None<(T, T)>()
             : (array[index1], array[index2]).Some();
 
     public static Option<T> GetOption<T>(this T[] array, int index)
-        => array == null || index >= array.Length
+        => array == null || index < 0 || index >= array.Length
             ? Option.None<T>()
             : array[index].Some();
 
@@ -54,11 +54,11 @@ public static class ArrayExtensions
             : array[index].Some();
 
     /// <summary>
-    /// None when the option is None, when the array inside is null, or when index is not below its
-    /// length.
+    /// None when the option is None, when the array inside is null, or when index is out of its
+    /// range.
     /// </summary>
     public static Option<T> GetOption<T>(this Option<T[]> array, int index)
-        => array.FlatMap(a => (a != null && a.Length > index).ThenSome(() => a[index]));
+        => array.FlatMap(a => (a != null && index >= 0 && a.Length > index).ThenSome(() => a[index]));
 
     /// <summary>
     /// Returns the array wrapped in an Option, only if it has a length greater than zero.

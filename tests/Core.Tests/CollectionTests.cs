@@ -19,6 +19,9 @@ public class CollectionTests
         Assert.Equal(2, array.GetOption(1).ValueOr(0));
         Assert.False(array.GetOption(2).HasValue);
         Assert.False(array.GetOptions(0, 2).HasValue);
+        Assert.False(array.GetOption(-1).HasValue);
+        Assert.False(array.GetOptions(-1, 0).HasValue);
+        Assert.False(array.SomeNotNull().GetOption(-1).HasValue);
         Assert.Equal((1, 2), array.GetOptions(0, 1).ValueOr((0, 0)));
         Assert.False(new int[0].SomeNotEmpty().HasValue);
 
