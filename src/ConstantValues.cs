@@ -61,7 +61,7 @@ public class ConstantValues
 
     public const string PBStart = "PBStart";
 
-    public const string PBStartAll = "PBStart";
+    public const string PBStartAll = "PBStartAll";
 
     public const string PBStartMaster = "PBStartMaster";
 

@@ -24,6 +24,7 @@ public class TextTests
         Assert.Equal(IPAddress.Loopback, read.IpAddress);
         Assert.Equal(("stage", "1920x1080", true, "60", ""), (read.AliasName, read.OutputResolution1, read.MosaicActivated, read.Fps, read.GraphicsCardDriverVersion));
         Assert.Equal(status.Time, read.Time);
+        Assert.NotEqual(ConstantValues.PBStart, ConstantValues.PBStartAll);
     }
 
     [Fact]
