@@ -11,7 +11,7 @@ public class ReadOnlyObservableProperty<T>
         // Value is seed until the source emits. New subscribers receive the latest value at once
         // and then later ones.
         _subject = new BehaviorSubject<T>(seed);
-        observable.Subscribe(_subject);
+        _subscription = observable.Subscribe(_subject);
     }
 
     public IDisposable Subscribe(IObserver<T> observer)
@@ -20,9 +20,11 @@ public class ReadOnlyObservableProperty<T>
     public T Value => _subject.Value;
 
     private readonly BehaviorSubject<T> _subject;
+    private readonly IDisposable _subscription;
 
     public void Dispose()
     {
+        _subscription?.Dispose();
         _subject?.Dispose();
     }
 }

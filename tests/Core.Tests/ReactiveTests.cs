@@ -78,6 +78,10 @@ public class ReactiveTests
 
         Assert.Equal(7, property.Value);
         Assert.Equal(7, seen);
+
+        ((IDisposable)property).Dispose();
+        Assert.False(subject.HasObservers);
+        subject.OnNext(8);
     }
 
     [Fact]
