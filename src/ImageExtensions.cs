@@ -14,7 +14,7 @@ public static class ImageExtensions
 
     public static ImageSource ToImageSource(this System.Drawing.Icon icon)
     {
-        var bitmap = icon.ToBitmap();
+        using var bitmap = icon.ToBitmap();
         var hBitmap = bitmap.GetHbitmap();
 
         ImageSource wpfBitmap = Imaging.CreateBitmapSourceFromHBitmap(
