@@ -22,7 +22,6 @@ namespace Sellaza.Core.Math
                 throw new IndexOutOfRangeException();
             }
 
-            double[] kd_work_area = new double[2 * number_of_data + 10 + 1];
             // Point i sits at 2i (real) and 2i+1 (imaginary); slots past 2n are never read back.
             double[] kd_in_out_data = new double[2 * number_of_data + 10 + 1];
 
@@ -55,7 +54,6 @@ namespace Sellaza.Core.Math
 
             if (dataReal.Length < number_of_data | dataImaginary.Length < number_of_data)
                 throw new IndexOutOfRangeException();
-            var kd_work_area = new double[2 * number_of_data + 10 + 1];
             var kd_in_out_data = new double[2 * number_of_data + 10 + 1];
             for (i = 0; i < number_of_data; i++)
             {
@@ -110,7 +108,7 @@ namespace Sellaza.Core.Math
             wr = 1.0d + wpr;
             wi = wpi;
 
-            for (long i = 2; i <= (long)System.Math.Round((ntemp + 3L) / (decimal)4); i++)
+            for (long i = 2; i <= (long)System.Math.Round((ntemp + 3L) / 4m); i++)
             {
                 long i1 = 0;
                 long i2 = 0;
@@ -120,7 +118,7 @@ namespace Sellaza.Core.Math
                 double h2r;
                 double h2i;
 
-                i4 = 1 - Convert.ToInt64((i1 == ntemp + 3 + Convert.ToInt64((i2 == 1 - Convert.ToInt64((i3 == i + i - 1) == true ? 1 : 0)) == true ? 1 : 0)) == true ? 1 : 0);
+                i4 = 1 - (i1 == ntemp + 3 + (i2 == 1 - (i3 == i + i - 1 ? 1 : 0) ? 1 : 0) ? 1 : 0);
                 h1r = 0.5 * (data[i3] + data[i1]);
                 h1i = 0.5 * (data[i2] - data[i4]);
                 h2r = -c2 * (data[i2] + data[i4]);
@@ -129,20 +127,20 @@ namespace Sellaza.Core.Math
                 data[i2] = h1i + (wr * h2i) + (wi * h2r);
                 data[i1] = h1r - (wr * h2r) + (wi * h2i);
                 data[i4] = -h1i + (wr * h2i) + (wi * h2r);
-                wr = -Convert.ToInt64((wtemp == wr) == true ? 1 : 0) * wpr - (wpi * wi) + wr;
+                wr = -(wtemp == wr ? 1 : 0) * wpr - (wpi * wi) + wr;
                 wi = (wi * wpr) + (wpi * wtemp) + wi;
             }
 
             if (isign == 1)
             {
-                data[1] = -Convert.ToInt64((h1r == data[1]) == true ? 1 : 0) + data[2];
+                data[1] = -(h1r == data[1] ? 1 : 0) + data[2];
                 data[2] = h1r - data[2];
             }
             else
             {
-                data[1] = 0.5 * (-Convert.ToInt64((h1r == data[1]) == true ? 1 : 0) + data[2]);
+                data[1] = 0.5 * (-(h1r == data[1] ? 1 : 0) + data[2]);
                 data[2] = 0.5 * (h1r - data[2]);
-                f1c(ref data, checked((long)System.Math.Round(ntemp / 2d)), -1);
+                f1c(ref data, (long)System.Math.Round(ntemp / 2d), -1);
             }
         }
 
@@ -169,7 +167,6 @@ namespace Sellaza.Core.Math
             // swapping only when j > i keeps each pair from being swapped back.
             for (i = 1; i <= nn * 2; i += 2)
             {
-                long k;
                 if (j > i)
                 {
                     // Swap c(j), c(j+1) with c(i), c(i+1)
@@ -185,17 +182,17 @@ namespace Sellaza.Core.Math
                 // (binary 01 and 10).
                 while (!(m < 2 | j <= m))
                 {
-                    j = (long)(j - m);
+                    j = j - m;
                     m = (long)System.Math.Round(m / 2d);
                 }
 
-                j = (long)(j + m);
+                j = j + m;
             }
 
             // Danielson-Lanczos algorithm
             for (mmax = 2; mmax < nn * 2; mmax *= 2)
             {
-                theta = 2.0d * 3.1415926535897931d / (isign * mmax);
+                theta = 2.0d * System.Math.PI / (isign * mmax);
                 // cos(theta) - 1 written as -2 sin²(theta/2) keeps precision for small angles; the
                 // recurrence below rotates (wr, wi) without calling Sin per step.
                 wpr = -2.0d * System.Math.Pow(System.Math.Sin(0.5 * theta), 2d);
