@@ -33,8 +33,7 @@ public static class ObjectHelpers
     public static bool IsBlank<T>(this T obj) where T : new()
     {
         var objectPropertyBlank = new T();
-        var objectIn = obj;
-        if (objectIn.SerializeObject() == objectPropertyBlank.SerializeObject()) return true;
+        if (obj.SerializeObject() == objectPropertyBlank.SerializeObject()) return true;
 
         return false;
     }

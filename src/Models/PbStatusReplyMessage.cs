@@ -32,7 +32,8 @@ namespace Sellaza.Core.Models
             OutputResolution2 = outputResolution2;
             OutputResolution3 = outputResolution3;
             // Only four output resolutions fit in this message; a fifth output has no slot.
-            OutputResolution4 = outputResolution4; MosaicActivated = mosaicActivated;
+            OutputResolution4 = outputResolution4;
+            MosaicActivated = mosaicActivated;
             // The dpiScalingFixed argument feeds DPIScalingForced; the names differ but it is the
             // same flag.
             DPIScalingForced = dpiScalingFixed;
