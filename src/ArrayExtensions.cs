@@ -58,7 +58,7 @@ public static class ArrayExtensions
     /// range.
     /// </summary>
     public static Option<T> GetOption<T>(this Option<T[]> array, int index)
-        => array.FlatMap(a => (a != null && index >= 0 && a.Length > index).ThenSome(() => a[index]));
+        => array.FlatMap(a => a.GetOption(index));
 
     /// <summary>
     /// Returns the array wrapped in an Option, only if it has a length greater than zero.
